@@ -1,0 +1,77 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography.X509Certificates;
+using Microsoft.VisualC;
+
+namespace cysatix
+{
+    using std;
+    using glm;
+    using msclr.interop;
+
+    public class WBasicSensorView : IDisposable
+    {
+        /// <summary>
+        /// Allocates 444 bytes natively and constructs the view in place. If construction throws,
+        /// the finally block frees the raw memory so it does not leak.
+        /// </summary>
+        public unsafe WBasicSensorView()
+            : base()
+        {
+            cysatix.graphics.opengl.BasicSensorView* memory = (cysatix.graphics.opengl.BasicSensorView*)Module1.@new(444u);
+            bool constructed = false;
+            cysatix.graphics.opengl.BasicSensorView* _this;
+
+            try
+            {
+                // If the allocation returns null, _v stays null and every later call passes a null
+                // view to native code.
+                _this = memory != null ? Module1.ConstructBasicSensorView(memory) : null;
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                    Module1.delete((void*)memory);
+            }
+
+            _v = _this;
+        }
+
+        public unsafe void SetRotation(float yaw, float pitch, float roll)
+        {
+            Module1.BasicSensorViewSetRotation(_v, yaw, pitch, roll);
+        }
+
+        /// <summary>
+        /// Forwards the sensor type code unchanged. The wrapper does no range check on it.
+        /// </summary>
+        public unsafe void SensorTypeDetermined(int type)
+        {
+            Module1.BasicSensorViewSetSensorType(_v, type);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool IsOnlyOpenGlV11()
+        {
+            return Module1.CheckOnlyOpenGlV11();
+        }
+
+        /// <summary>
+        /// Empty, so Dispose never destroys or frees the native view, and _v lives until the
+        /// process ends.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private unsafe cysatix.graphics.opengl.BasicSensorView* _v;
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography.X509Certificates;
+using Microsoft.VisualC;
+
+namespace cysatix
+{
+    using std;
+    using glm;
+    using msclr.interop;
+
+    public class WSensorAlignmentView : IDisposable
+    {
+        public unsafe WSensorAlignmentView()
+            : base()
+        {
+            // Allocates 312 bytes natively and constructs the view in place. A failed constructor
+            // frees the raw memory, and a null allocation leaves _v null.
+            cysatix.graphics.opengl.SensorAlignmentView* memory = (cysatix.graphics.opengl.SensorAlignmentView*)Module1.@new(312u);
+            bool constructed = false;
+            cysatix.graphics.opengl.SensorAlignmentView* _this;
+
+            try
+            {
+                _this = memory != null ? Module1.ConstructSensorAlignmentView(memory) : null;
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                    Module1.delete((void*)memory);
+            }
+
+            _v = _this;
+        }
+
+        public unsafe void Initialize()
+        {
+            Module1.SensorAlignmentViewInitialize(_v);
+        }
+
+        public unsafe void Render()
+        {
+            Module1.SensorAlignmentViewRender(_v);
+        }
+
+        /// <summary>
+        /// Height comes before width. A negative value wraps when cast to uint, so -1 becomes
+        /// 4294967295.
+        /// </summary>
+        public unsafe void Resize(int height, int width)
+        {
+            Module1.SensorAlignmentViewResize(_v, (uint)height, (uint)width);
+
+            return;
+        }
+
+        /// <summary>
+        /// Empty, so Dispose never frees the native view.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private unsafe cysatix.graphics.opengl.SensorAlignmentView* _v;
+
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography.X509Certificates;
+using Microsoft.VisualC;
+
+namespace msclr.interop
+{
+    using std;
+    using glm;
+    using cysatix;
+
+    /// <summary>
+    /// This class represents a marshalling context node for cleaning up a 'char*'
+    /// string that was allocated via Marshal::StringToHGlobalUni.
+    /// </summary>
+    internal class UnmanagedString : context_node_base, IDisposable
+    {
+        /// <summary>
+        /// On return, *_to_object points at a copy of the string in UTF-16 that this object owns.
+        /// The caller must not free it or use it after Dispose.
+        /// </summary>
+        public unsafe UnmanagedString(char** _to_object, string _from_object)
+            : base()
+        {
+            // StringToHGlobalUni returns IntPtr.Zero for a null string, so a null input gives a
+            // null char pointer.
+            IntPtr _native_memory = Marshal.StringToHGlobalUni(_from_object);
+            _ip = _native_memory;
+            *_to_object = (char*)((IntPtr)_ip).ToPointer();
+        }
+
+        /// <summary>
+        /// The zero check covers a null source string, since nothing was allocated for it.
+        /// </summary>
+        private void FreeString()
+        {
+            if (_ip != IntPtr.Zero)
+                Marshal.FreeHGlobal(_ip);
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool _dec_ref_count)
+        {
+            // _ip is not cleared after freeing, so a second Dispose frees the same block again.
+            if (_dec_ref_count)
+            {
+                if (_ip != IntPtr.Zero)
+                    Marshal.FreeHGlobal(_ip);
+                return;
+            }
+
+            this.FreeString();
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private IntPtr _ip;
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography.X509Certificates;
+using Microsoft.VisualC;
+
+namespace msclr.interop
+{
+    using std;
+    using glm;
+    using cysatix;
+
+    /// <summary>
+    /// This class represents a marshalling context node for a native buffer.
+    /// </summary>
+    internal class NativeMemoryHandle : context_node_base, IDisposable
+    {
+        /// <summary>
+        /// Frees through the same Module1.Delete as the disposing path, so both branches of Dispose
+        /// release the buffer the same way.
+        /// </summary>
+        private unsafe void FreeMemory()
+        {
+            Module1.Delete((void*)_ptr);
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool _dec_ref_count)
+        {
+            // Whichever branch runs, _ptr is not reset, so calling Dispose twice passes the same
+            // pointer to Delete twice.
+            if (_dec_ref_count)
+            {
+                Module1.Delete((void*)_ptr);
+                return;
+            }
+
+            this.FreeMemory();
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private unsafe sbyte* _ptr;
+    }
+}
