@@ -27,7 +27,7 @@ namespace std
         {
             if (*(int*)_this != 0)
             {
-                Module1.DestroyBufferElements((_Container_base0*)_this);
+                Module1.DestroyBufferElements((NativeEmptyObject*)_this);
                 Module1.delete((void*)*(int*)_this);
             }
 

@@ -17,22 +17,22 @@ namespace msclr.interop
     internal class NativeMemoryHandle : context_node_base, IDisposable
     {
         /// <summary>
-        /// Frees through the same Module1.Delete as the disposing path, so both branches of Dispose
+        /// Frees through the same Module1.delete as the disposing path, so both branches of Dispose
         /// release the buffer the same way.
         /// </summary>
         private unsafe void FreeMemory()
         {
-            Module1.Delete((void*)_ptr);
+            Module1.delete((void*)_ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool _dec_ref_count)
         {
             // Whichever branch runs, _ptr is not reset, so calling Dispose twice passes the same
-            // pointer to Delete twice.
+            // pointer to delete twice.
             if (_dec_ref_count)
             {
-                Module1.Delete((void*)_ptr);
+                Module1.delete((void*)_ptr);
                 return;
             }
 
