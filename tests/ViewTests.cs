@@ -131,5 +131,16 @@ namespace cysatix.Tests
 
             Assert.Equal("alignment 3x2\n", output);
         }
+
+        [Fact]
+        public void SecondDisposeFreesNothing()
+        {
+            IDisposable[] objects = { new GraphicsWindow(), new WBasicSensorView(), new WHsiCalibrationView(), new WSensorAlignmentView() };
+            foreach (IDisposable disposable in objects)
+            {
+                disposable.Dispose();
+                disposable.Dispose();
+            }
+        }
     }
 }

@@ -82,10 +82,16 @@ namespace cysatix
         }
 
         /// <summary>
-        /// Empty, so the native window allocated in either constructor is never destroyed or freed.
+        /// Frees the native window allocated in either constructor and clears _gw, so a second
+        /// Dispose frees nothing.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            if (disposing)
+            {
+                Module1.delete((void*)_gw);
+                _gw = null;
+            }
         }
 
         public void Dispose()

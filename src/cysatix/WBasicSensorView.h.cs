@@ -59,11 +59,15 @@ namespace cysatix
         }
 
         /// <summary>
-        /// Empty, so Dispose never destroys or frees the native view, and _v lives until the
-        /// process ends.
+        /// Frees the native view and clears _v, so a second Dispose frees nothing.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            if (disposing)
+            {
+                Module1.delete((void*)_v);
+                _v = null;
+            }
         }
 
         public void Dispose()

@@ -68,10 +68,15 @@ namespace cysatix
         }
 
         /// <summary>
-        /// Empty, so the native view is never released by Dispose.
+        /// Frees the native view and clears _v, so a second Dispose frees nothing.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            if (disposing)
+            {
+                Module1.delete((void*)_v);
+                _v = null;
+            }
         }
 
         public void Dispose()

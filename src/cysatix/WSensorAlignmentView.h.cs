@@ -57,10 +57,15 @@ namespace cysatix
         }
 
         /// <summary>
-        /// Empty, so Dispose never frees the native view.
+        /// Frees the native view and clears _v, so a second Dispose frees nothing.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            if (disposing)
+            {
+                Module1.delete((void*)_v);
+                _v = null;
+            }
         }
 
         public void Dispose()
