@@ -32,22 +32,25 @@ namespace msclr.interop
         }
 
         /// <summary>
-        /// The zero check covers a null source string, since nothing was allocated for it.
+        /// The zero check covers a null source string, since nothing was allocated for it, and a
+        /// string already freed, since _ip is cleared after freeing.
         /// </summary>
         private void FreeString()
         {
             if (_ip != IntPtr.Zero)
                 Marshal.FreeHGlobal(_ip);
+            _ip = IntPtr.Zero;
         }
 
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool _dec_ref_count)
         {
-            // _ip is not cleared after freeing, so a second Dispose frees the same block again.
+            // _ip is cleared after freeing, so a second Dispose frees nothing.
             if (_dec_ref_count)
             {
                 if (_ip != IntPtr.Zero)
                     Marshal.FreeHGlobal(_ip);
+                _ip = IntPtr.Zero;
                 return;
             }
 

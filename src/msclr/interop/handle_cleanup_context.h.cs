@@ -18,21 +18,22 @@ namespace msclr.interop
     {
         /// <summary>
         /// Frees through the same Module1.delete as the disposing path, so both branches of Dispose
-        /// release the buffer the same way.
+        /// release the buffer the same way, and clears _ptr.
         /// </summary>
         private unsafe void FreeMemory()
         {
             Module1.delete((void*)_ptr);
+            _ptr = null;
         }
 
         [HandleProcessCorruptedStateExceptions]
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool _dec_ref_count)
         {
-            // Whichever branch runs, _ptr is not reset, so calling Dispose twice passes the same
-            // pointer to delete twice.
+            // Whichever branch runs, _ptr is reset, so a second Dispose passes null to delete.
             if (_dec_ref_count)
             {
                 Module1.delete((void*)_ptr);
+                _ptr = null;
                 return;
             }
 

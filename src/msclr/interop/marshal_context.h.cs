@@ -25,14 +25,15 @@ namespace msclr.interop
 
         private void CleanUp()
         {
-            // Nodes that are not IDisposable are skipped. The list is never cleared, so a second
-            // Dispose disposes the same nodes again.
+            // Nodes that are not IDisposable are skipped. The list is cleared afterwards, so a
+            // second Dispose disposes nothing.
             foreach (object node in _clean_up_list)
             {
                 IDisposable disposable = node as IDisposable;
                 if (disposable != null)
                     disposable.Dispose();
             }
+            _clean_up_list.Clear();
         }
 
         /// <summary>
