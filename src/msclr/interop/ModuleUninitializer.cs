@@ -5,7 +5,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Security;
 using Microsoft.VisualC;
 	 
-namespace c
+namespace msclr.interop
 {
 	/// <summary>
 	/// Holds the cleanup handlers for the process in a single instance, created once by the static
