@@ -46,7 +46,6 @@ namespace cysatix
         }
 
         public unsafe GraphicsWindow()
-            : base()
         {
             cysatix.graphics.opengl.GraphicsWindow* memory = (cysatix.graphics.opengl.GraphicsWindow*)Module1.@new(88u);
             bool constructed = false;

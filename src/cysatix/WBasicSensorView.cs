@@ -16,7 +16,6 @@ namespace cysatix
         /// the finally block frees the raw memory so it does not leak.
         /// </summary>
         public unsafe WBasicSensorView()
-            : base()
         {
             cysatix.graphics.opengl.BasicSensorView* memory = (cysatix.graphics.opengl.BasicSensorView*)Module1.@new(444u);
             bool constructed = false;

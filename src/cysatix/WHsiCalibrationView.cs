@@ -12,7 +12,6 @@ namespace cysatix
     public class WHsiCalibrationView : IDisposable
     {
         public unsafe WHsiCalibrationView()
-            : base()
         {
             // Allocates 344 bytes natively. Construction that throws frees this memory in the
             // finally block, and a null allocation leaves _v null.
@@ -63,7 +62,6 @@ namespace cysatix
         public unsafe void SetNumberOfDivisions(uint numOfDivisions)
         {
             Module1.HsiCalibrationViewSetNumberOfDivisions(_v, numOfDivisions);
-            return;
         }
 
         /// <summary>

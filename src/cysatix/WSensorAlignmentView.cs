@@ -12,7 +12,6 @@ namespace cysatix
     public class WSensorAlignmentView : IDisposable
     {
         public unsafe WSensorAlignmentView()
-            : base()
         {
             // Allocates 312 bytes natively and constructs the view in place. A failed constructor
             // frees the raw memory, and a null allocation leaves _v null.
@@ -51,8 +50,6 @@ namespace cysatix
         public unsafe void Resize(int height, int width)
         {
             Module1.SensorAlignmentViewResize(_v, (uint)height, (uint)width);
-
-            return;
         }
 
         /// <summary>

@@ -21,13 +21,11 @@ namespace msclr.interop
         /// The caller must not free it or use it after Dispose.
         /// </summary>
         public unsafe UnmanagedString(char** _to_object, string _from_object)
-            : base()
         {
             // StringToHGlobalUni returns IntPtr.Zero for a null string, so a null input gives a
             // null char pointer.
-            IntPtr _native_memory = Marshal.StringToHGlobalUni(_from_object);
-            _ip = _native_memory;
-            *_to_object = (char*)((IntPtr)_ip).ToPointer();
+            _ip = Marshal.StringToHGlobalUni(_from_object);
+            *_to_object = (char*)_ip.ToPointer();
         }
 
         /// <summary>

@@ -18,7 +18,6 @@ namespace msclr.interop
         internal readonly LinkedList<object> _clean_up_list = new LinkedList<object>();
 
         public marshal_context()
-            : base()
         {
         }
 
