@@ -39,7 +39,7 @@ namespace cysatix
             finally
             {
                 if (!constructed)
-                    Module1.delete((void*)memory);
+                    Module1.delete(memory);
             }
 
             _gw = _this;
@@ -59,7 +59,7 @@ namespace cysatix
             finally
             {
                 if (!constructed)
-                    Module1.delete((void*)memory);
+                    Module1.delete(memory);
             }
 
             _gw = _this;
@@ -87,7 +87,7 @@ namespace cysatix
         {
             if (disposing)
             {
-                Module1.delete((void*)_gw);
+                Module1.delete(_gw);
                 _gw = null;
             }
         }

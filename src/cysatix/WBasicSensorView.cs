@@ -31,7 +31,7 @@ namespace cysatix
             finally
             {
                 if (!constructed)
-                    Module1.delete((void*)memory);
+                    Module1.delete(memory);
             }
 
             _v = _this;
@@ -63,7 +63,7 @@ namespace cysatix
         {
             if (disposing)
             {
-                Module1.delete((void*)_v);
+                Module1.delete(_v);
                 _v = null;
             }
         }

@@ -21,7 +21,7 @@ namespace msclr.interop
         /// </summary>
         private unsafe void FreeMemory()
         {
-            Module1.delete((void*)_ptr);
+            Module1.delete(_ptr);
             _ptr = null;
         }
 
@@ -31,7 +31,7 @@ namespace msclr.interop
             // Whichever branch runs, _ptr is reset, so a second Dispose passes null to delete.
             if (_dec_ref_count)
             {
-                Module1.delete((void*)_ptr);
+                Module1.delete(_ptr);
                 _ptr = null;
                 return;
             }
