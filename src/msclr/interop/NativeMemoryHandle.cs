@@ -26,10 +26,10 @@ namespace msclr.interop
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool _dec_ref_count)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Whichever branch runs, _ptr is reset, so a second Dispose passes null to delete.
-            if (_dec_ref_count)
+            if (disposing)
             {
                 Module1.delete(_ptr);
                 _ptr = null;

@@ -40,10 +40,10 @@ namespace msclr.interop
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool _dec_ref_count)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // _ip is cleared after freeing, so a second Dispose frees nothing.
-            if (_dec_ref_count)
+            if (disposing)
             {
                 if (_ip != IntPtr.Zero)
                     Marshal.FreeHGlobal(_ip);
